@@ -23,6 +23,7 @@ public class PlayerMovements : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
+		spawn = new GameObject("spawn").transform;
 		spawn.position = transform.position;
 		mort = false;
 	
