@@ -45,15 +45,15 @@ public static class Level
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<AudioSource>();
 
-        Add("ground", 0, -1, layer: 8).GetComponent<Collider2D>().size = new Vector2(40, 1);
+        Add("ground", 0, -1, layer: 8).GetComponent<Collider2D>().size = new Vector2(12, 1);
         Add("coin1", 2.5f, 0, "Coin");
         Add("coin2", 4.5f, 0, "Coin");
         Add("enemy", -2.5f, 0, "enemy");
         string[] buttons = { "Quad", "Play", "Level1", "Level2", "Level3", "Level4" };
         for (int i = 0; i < buttons.Length; i++) Add(buttons[i], -(i / 3), 2 + i % 3);
-        var platform = Add("platform", 11, 2, layer: 8).AddComponent<plateforme_movement>();
+        var platform = Add("platform", 21, 2, layer: 8).AddComponent<plateforme_movement>();
         platform.moveSpead = 60;
-        platform.patrolpoints = new[] { Point(10, 2), Point(12, 2) };
+        platform.patrolpoints = new[] { Point(20, 2), Point(22, 2) };
     }
 
     public static void Frame(string line)
@@ -68,6 +68,6 @@ public static class Level
         }
         if (words[0] == "key") Input.keys.Add(Enum.Parse<KeyCode>(words[1]));
         Engine.Step(1 / 60f);
-        Console.WriteLine("player " + player.transform.position);
+        Console.WriteLine("player " + player.transform.position + " velocity " + (Vector3)player.GetComponent<Rigidbody2D>().velocity);
     }
 }

@@ -142,7 +142,7 @@ public class GameTests
             Play("");
             seen += platform.position.x + " " + platform.eulerAngles.y + ", ";
         }
-        Assert.Equal("11 0, 12 0, 11 180, 10 180, 11 0, ", seen);
+        Assert.Equal("21 0, 22 0, 21 180, 20 180, 21 0, ", seen);
     }
 
     [Fact]
