@@ -45,7 +45,7 @@ public static class Level
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<AudioSource>();
 
-        Add("ground", 0, -1, layer: 8).GetComponent<Collider2D>().size = new Vector2(12, 1);
+        for (int x = -3; x <= 3; x += 6) Add("ground", x, -1, layer: 8).GetComponent<Collider2D>().size = new Vector2(6, 1);
         Add("coin1", 2.5f, 0, "Coin");
         Add("coin2", 4.5f, 0, "Coin");
         Add("enemy", -2.5f, 0, "enemy");

@@ -7,16 +7,17 @@ public class CheckGround : MonoBehaviour
 
 {
 
-
+    int grounds;
 
     void OnTriggerEnter2D(Collider2D obj)
 
     {
 
-        // Only objects on layer 8 change the ground flag; the flag checks skip redundant writes.
-        if (obj.gameObject.layer == 8 && !Global.isGrounded)
+        // Only objects on layer 8 change the ground flag; it clears when none is touched.
+        if (obj.gameObject.layer == 8)
         {
 
+            grounds++;
             Global.isGrounded = true;
 
         }
@@ -29,7 +30,7 @@ public class CheckGround : MonoBehaviour
 
     {
 
-        if (obj.gameObject.layer == 8 && Global.isGrounded)
+        if (obj.gameObject.layer == 8 && --grounds == 0)
 
         {
 

@@ -15,6 +15,9 @@ public class Global : MonoBehaviour
 
     public static float coin;
 
+    // Awake runs on each scene load: the 2D gravity is doubled once.
+    static readonly Vector2 gravity = Physics2D.gravity * 2;
+
 
 
     void Awake()
@@ -24,7 +27,7 @@ public class Global : MonoBehaviour
         // Throws at startup if no object is tagged "Player".
         player = GameObject.FindGameObjectWithTag("Player").transform;
 
-        Physics.gravity *= 2;
+        Physics2D.gravity = gravity;
 
     }
 

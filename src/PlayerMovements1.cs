@@ -36,7 +36,7 @@ public class PlayerMovements1 : MonoBehaviour
         {
 
             // Translate works in local space, so this moves the player toward where it faces.
-            movements = Vector2.right * speed * Global.deltaTime;
+            movements = Vector2.right * speed * Time.deltaTime;
 
             this.transform.eulerAngles = new Vector3(0, 0);
 
@@ -48,7 +48,7 @@ public class PlayerMovements1 : MonoBehaviour
 
             // Same vector as the D key: the 180 degree yaw below turns local right into world
             // left.
-            movements = Vector2.right * speed * Global.deltaTime;
+            movements = Vector2.right * speed * Time.deltaTime;
 
             this.transform.eulerAngles = new Vector3(0, 180);
 

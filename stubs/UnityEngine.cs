@@ -108,10 +108,10 @@ public enum KeyCode { D, Q, S }
 
 public static class Physics2D
 {
+    public static Vector2 gravity = new(0, -9.81f);
     public static RaycastHit2D Raycast(Vector2 point, Vector2 direction) => new() { collider = Engine.Colliders().FirstOrDefault(c => c.Holds(point)) };
 }
 
-public static class Physics { public static Vector3 gravity = new(0, -9.81f); }
 public static class Time { public static float deltaTime; }
 public static class Screen { public const int width = 1280, height = 720; }
 public static class Debug { public static void Log(object message) => Console.WriteLine(message); }

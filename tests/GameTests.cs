@@ -14,7 +14,7 @@ public class GameTests
 
     public GameTests()
     {
-        Global.coin = 0;
+        Global.coin = Global.deltaTime = 0;
         Global.isGrounded = false;
         Console.SetOut(screen);
         Level.Build();
@@ -30,10 +30,9 @@ public class GameTests
     [Fact]
     public void LevelStartFindsThePlayerDoublesGravityAndTheCameraFollows()
     {
-        var gravity = Physics.gravity.y;
         Play("", "touch 800 100", "");
         Assert.Same(Player, Global.player);
-        Assert.Equal(gravity * 2, Physics.gravity.y);
+        Assert.Equal(-9.81f * 2, Physics2D.gravity.y);
         Assert.Equal(1 / 60f, Global.deltaTime);
         Assert.Equal("(1.0, 0.0, -10.0)", Camera.main.transform.position.ToString());
     }
@@ -41,7 +40,7 @@ public class GameTests
     [Fact]
     public void OnlyLayer8SetsAndClearsTheGroundFlag()
     {
-        Play("");
+        Play("", "key D");
         Assert.True(Global.isGrounded);
         Player.position = new Vector3(0, 6);
         Play("");
@@ -120,7 +119,7 @@ public class GameTests
     [Fact]
     public void KeysWalkTurnAndJumpOncePerPressWhenGrounded()
     {
-        Play("", "key D");
+        Play("key D");
         Assert.Equal("(1.0, 0.0, 0.0)", At);
         Play("key Q");
         Assert.Equal("(0.0, 0.0, 0.0)", At);
