@@ -49,7 +49,7 @@ public class PlayerMovements : MonoBehaviour {
         }
 
 		Vector3 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        RaycastHit2D hit = Physics2D.Raycast((Vector2)touchPos, Vector2.zero);
+        RaycastHit2D hit = Physics2D.Raycast(touchPos, Vector2.zero);
         if(hit.collider != null)
         {
             Debug.Log("I'm hitting " + hit.collider.name);
