@@ -24,13 +24,12 @@ public class Menu : MonoBehaviour
             }
 
           
-            Vector3 v3 = Input.mousePosition;
             // Mouse z is zero here, so the world point sits on the camera plane; only its x and y
             // matter for the 2D ray.
-            v3 = Camera.main.ScreenToWorldPoint(v3);
+            Vector3 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // A zero-length direction makes the ray test only the colliders under that single
             // point.
-            RaycastHit2D hit = Physics2D.Raycast(v3, Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(touchPos, Vector2.zero);
             
             //collision avec le collider du bouton 
             if (hit.collider != null)
